@@ -1,0 +1,225 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+/// <summary>
+/// Pickup that drifts until it touches the player, then joins the cluster. Three BombC meeting
+/// inside the cluster merge into PrefupGradeBombA.
+/// </summary>
+public class BombC : MonoBehaviour
+{
+    public GameObject kexiao;
+    public float F;
+    public GameObject leftBomb;
+    public GameObject rightBomb;
+    public GameObject PrefupGradeBombA;
+    private GameObject upGradeBombA;
+    public bool AddPlayer;
+    public bool justDrop;
+    public float DefendLife = 3;
+
+    //本人是否需要改变方向
+    public bool NeedChange = true;
+    public float TurnA = 1;
+    public float TurnB = 1;
+    public GameObject StartBullet;
+    private GameObject startbullet;
+    private Quaternion direct;
+    private float a = 0;
+    private float b = 0;
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine(Move());
+        StartCoroutine(MoveRandom());
+    }
+    // Update is called once per frame
+    void Update()
+    {
+        // This is the child count minus one, so a bomb with no children reads -1.
+        F = (transform.childCount - 1);
+        if (NeedChange)
+        {
+            MoveAndChange();
+        }
+        // The bomb is removed on the first frame DefendLife is 0 or below. It starts at 3.
+        if (DefendLife <= 0)
+        {
+            Destroy(gameObject);
+        }
+    }
+    public IEnumerator Move()
+    {
+        // A wait this short still resumes next frame, so the bomb steps once per frame by a. The
+        // loop ends once the bomb attaches.
+        while (NeedChange)
+        {
+            float MoveTime = UnityEngine.Random.Range(1, 2);
+            transform.Translate(Vector3.up * a * TurnA, Space.Self);
+            transform.Translate(Vector3.right * a * TurnB, Space.Self);
+            yield return new WaitForSeconds(0.00001f);
+        }
+    }
+    public IEnumerator MoveRandom()
+    {
+        while (NeedChange)
+        {
+            // These locals hide the fields a and b. Integer Range excludes its upper bound, so the
+            // roll is -1 or 0 and each sign flips with even odds every 3 seconds.
+            float a = UnityEngine.Random.Range(-1, 1);
+            float b = UnityEngine.Random.Range(-1, 1);
+            if (a < 0)
+            {
+                TurnA = 1;
+            }
+            else
+            {
+                TurnA = -1;
+            }
+            if (b < 0)
+            {
+                TurnB = 1;
+            }
+            else
+            {
+                TurnB = -1;
+            }
+
+            yield return new WaitForSeconds(3f);
+        }
+    }
+    public void MoveAndChange()
+    {
+
+        // b grows 0.001 per frame, so the angle turns 1 degree per frame. The local-space drift in
+        // Move curves with it.
+        direct = Quaternion.Euler(new Vector3(0, 0, 1000f * b));
+        // a ramps by 0.001 per frame and resets to 0 after passing 0.1, about every 100 frames.
+        if (a > 0.1)
+        {
+            a = 0;
+        }
+        a += 0.001f;
+        b += 0.001f;
+        transform.rotation = direct;
+    }
+    private void OnTriggerEnter2D(Collider2D collision)//与别的对象发生碰撞后
+    {
+        // For 5 seconds after a split every contact is ignored, so the bomb does not stick
+        // straight back.
+        if (justDrop)
+            return;
+
+        GameObject other = collision.gameObject;
+        if (collision.tag == "Player")
+        {
+            NeedChange = false;
+            AddPlayer = true;
+            // Touching the player only attaches this bomb; no life is added.
+            transform.parent = other.GetComponent<Transform>();
+        }
+        else if (collision.tag == "BombC" && AddPlayer)
+        {
+            // Only a bomb already in the cluster pulls others in. Flags are set before the other
+            // is reparented here.
+            collision.GetComponent<BombC>().NeedChange = false;
+            collision.GetComponent<BombC>().AddPlayer = true;
+            other.GetComponent<Transform>().parent = transform;
+            // The first matching BombC is remembered. The next one makes three and merges.
+            if (leftBomb == null && rightBomb == null)
+            {
+                Debug.Log("find tje left");
+                leftBomb = collision.gameObject;
+            }
+            else
+            {
+                // The merge effect is spawned before the three are removed.
+                Instantiate(kexiao, transform.position, Quaternion.Euler(transform.eulerAngles));
+                Debug.Log("find tje right");
+                rightBomb = collision.gameObject;
+                // All three split first so they leave the cluster. Children still attached would
+                // be destroyed with their parent.
+                leftBomb.GetComponent<BombC>().splitChild();
+                rightBomb.GetComponent<BombC>().splitChild();
+                splitChild();
+                Destroy(leftBomb);
+                Destroy(rightBomb);
+                Destroy(gameObject);
+                // Destroy is deferred to the end of the frame, so transform still gives the
+                // upgrade its position.
+                upGradeBombA = Instantiate(PrefupGradeBombA, transform.position, Quaternion.Euler(transform.eulerAngles));
+            }
+        }
+        else if (collision.tag == "BombB" && AddPlayer)
+        {
+            collision.GetComponent<BombB>().NeedChange = false;
+            collision.GetComponent<BombB>().AddPlayer = true;
+            other.GetComponent<Transform>().parent = transform;
+        }
+        else if (collision.tag == "BombA" && AddPlayer)
+        {
+            collision.GetComponent<BombA>().NeedChange = false;
+            collision.GetComponent<BombA>().AddPlayer = true;
+            other.GetComponent<Transform>().parent = transform;
+        }
+        else if (collision.tag == "BombA2" && AddPlayer)
+        {
+            collision.GetComponent<BombA2>().NeedChange = false;
+            collision.GetComponent<BombA2>().AddPlayer = true;
+            other.GetComponent<Transform>().parent = transform;
+        }
+        else if (collision.tag == "BombB2" && AddPlayer)
+        {
+            collision.GetComponent<BombB2>().NeedChange = false;
+            collision.GetComponent<BombB2>().AddPlayer = true;
+            other.GetComponent<Transform>().parent = transform;
+        }
+        else if (collision.tag == "BombC2" && AddPlayer)
+        {
+            collision.GetComponent<BombC2>().NeedChange = false;
+            collision.GetComponent<BombC2>().AddPlayer = true;
+            other.GetComponent<Transform>().parent = transform;
+        }
+        else if (collision.tag == "EnemyBullet")
+        {
+            // There is no AddPlayer check here, so even a drifting bomb splits when shot.
+            Debug.Log($"{gameObject.name}shooted");
+            //根据分裂需求分裂
+            splitChild();
+            
+        }
+        else if (collision.tag == "Enemy" && AddPlayer)
+        {
+            collision.GetComponent<Enemy>().deLife();
+            other.GetComponent<Transform>().parent = transform;
+        }
+        else if (collision.tag == "EnemyB" && AddPlayer)
+        {
+            collision.GetComponent<EnemyB>().deLife();
+            other.GetComponent<Transform>().parent = transform;
+        }
+    }
+    public void splitChild()
+    {
+        // The coroutine is started by name, so renaming addCD breaks the cooldown without a
+        // compile error.
+        StartCoroutine("addCD");
+        transform.parent = null;
+        NeedChange = true;
+        AddPlayer = false;
+        // Only direct children carrying BombA are split from here.
+        foreach (Transform item in gameObject.transform)
+        {
+            if (item.GetComponent<BombA>() != null)
+            {
+                item.GetComponent<BombA>().splitChild();
+            }
+        }
+    }
+    public IEnumerator addCD()
+    {
+        justDrop = true;
+        yield return new WaitForSeconds(5);
+        justDrop = false;
+    }
+}

@@ -1,0 +1,138 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Wanders with one-second random turns while the player is out of range, then steers toward the
+/// player and fires every two seconds once inside the firing band.
+/// </summary>
+public class EnemyB : MonoBehaviour
+{
+    public GameObject Bomb1;
+    public GameObject Bomb2;
+    public GameObject Bomb3;
+    
+
+    public GameObject Texiao;
+    private GameObject bombr;
+
+    public float speed = 0f;
+    public GameObject prefBullet;
+
+    private Transform player;
+    private Vector3 directionFromPlayer;
+    public float fireDistance = 0f;
+    public float walkAroundDistance = 0f;
+    private bool IsRotate = false;
+    private bool IsFire = false;
+
+    public int addTime = 5;
+    // Start is called before the first frame update
+    void Start()
+    {
+        StartCoroutine("Rotate");
+        IsRotate = true;
+        IsFire = false;
+        player = GameObject.Find("Player").GetComponent<Transform>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        directionFromPlayer = player.position - transform.position;
+        if (directionFromPlayer.magnitude < fireDistance && directionFromPlayer.magnitude > walkAroundDistance)
+        {
+            transform.Translate(0, speed * Time.deltaTime, 0);
+            // Coroutines started by name must be stopped by the same string; renaming Rotate or
+            // Fire without updating these calls leaves them running.
+            StopCoroutine("Rotate");
+            IsRotate = false;
+
+            // The sign comes from the product of the two component differences, not a cross
+            // product, so the turn can go either way for a given angle.
+            int rotateDir = (transform.up.x - directionFromPlayer.x) * (transform.up.y - directionFromPlayer.y) > 0 ? 1 : -1;
+            // Turns by the full angle each frame, so the enemy snaps toward the player rather than
+            // easing round.
+            transform.Rotate(0, 0, rotateDir * Vector3.Angle(directionFromPlayer, transform.up));
+
+            if (!IsFire)
+            {
+                StartCoroutine("Fire");
+                IsFire = true;
+            }
+
+        }
+        else if (directionFromPlayer.magnitude > fireDistance)
+        {
+            transform.Translate(0, speed * Time.deltaTime, 0);
+            StopCoroutine("Fire");
+            IsFire = false;
+            if (!IsRotate)
+            {
+                StartCoroutine("Rotate");
+                IsRotate = true;
+            }
+        }
+    }
+
+    public IEnumerator Rotate()
+    {
+        while (true)
+        {
+            transform.Rotate(0, 0, Random.Range(-90f, 90f));
+            yield return new WaitForSeconds(1.0f);
+        }
+    }
+    public IEnumerator Fire()
+    {
+        while (true)
+        {
+            Instantiate(prefBullet, transform.position, Quaternion.Euler(transform.eulerAngles));
+            yield return new WaitForSeconds(2.0f);
+        }
+    }
+    public void Die()
+    {
+        Instantiate(Texiao, transform.position, Quaternion.Euler(transform.eulerAngles));
+        // Destroy is deferred to the end of the frame, so the transform below is still readable.
+        Destroy(gameObject);
+        // The int overload of Random.Range excludes the max, giving 0 to 3: 0 and 1 pick Bomb1, 2
+        // picks Bomb2, 3 picks Bomb3.
+        float ccc = Random.Range(0, 4);
+        Debug.Log(ccc);
+        if (ccc <= 1f)
+        {
+            bombr = Instantiate(Bomb1, transform.position, Quaternion.Euler(transform.eulerAngles));
+        }
+        else if (ccc > 1f && ccc < 3f)
+        {
+            bombr = Instantiate(Bomb2, transform.position, Quaternion.Euler(transform.eulerAngles));
+        }
+        else
+        {
+            bombr = Instantiate(Bomb3, transform.position, Quaternion.Euler(transform.eulerAngles));
+        }
+
+    }
+    /// <summary>
+    /// Freezes the enemy and drains 10 life per second from the player for addTime seconds; with 5
+    /// that is 50 life before the enemy is removed.
+    /// </summary>
+    public void deLife()
+    {
+        speed = 0f;
+        StopCoroutine("Fire");
+        StartCoroutine("DeLife");
+    }
+    public IEnumerator DeLife()
+    {
+        int t = 0;
+        while (t < addTime)
+        {
+            Player.Instance.GetHurt1();
+            t++;
+            yield return new WaitForSeconds(1.0f);
+        }
+        Destroy(gameObject);
+    }
+}

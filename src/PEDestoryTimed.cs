@@ -1,0 +1,16 @@
+using UnityEngine;
+
+
+public class PEDestoryTimed : MonoBehaviour
+{
+	void Start () 
+	{
+     
+	}
+
+    void Update()
+    {
+        
+    }
+  
+}

@@ -14,6 +14,8 @@ public static class Example
 {
     // The scene's buttons by name, with what a press calls.
     public static Dictionary<string, Action> buttons = new Dictionary<string, Action>();
+    // The scene's prefabs by name.
+    public static Dictionary<string, GameObject> prefabs = new Dictionary<string, GameObject>();
 
     public static int Main(string[] args)
     {
@@ -88,6 +90,7 @@ public static class Example
     static GameObject Prefab(string name, float radius)
     {
         GameObject g = GameObject.CreatePrefab(name);
+        prefabs[name] = g;
         g.tag = name;
         g.AddComponent<Collider2D>().radius = radius;
         return g;
@@ -120,6 +123,7 @@ public static class Example
         effect.AddComponent<ETFXPitchRandomizer>();
         effect.AddComponent<ETFXRotation>().rotateVector = new Vector3(0, 0, 180);
         effect.AddComponent<PEDestoryTimed>();
+        prefabs["Effect"] = effect;
 
         GameObject playerBullet = Prefab("PlayerBullet", 0.2f);
         playerBullet.AddComponent<Bullect>();

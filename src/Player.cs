@@ -117,7 +117,7 @@ public class Player : MonoBehaviour
         {
             Debug.Log("找到一个家人");
         }
-        else if (collision.GetComponent<Collider2D>().tag == "Bombc2")
+        else if (collision.GetComponent<Collider2D>().tag == "BombC2")
         {
             Debug.Log("找到一个家人");
         }

@@ -80,7 +80,7 @@ namespace UnityEngine
         // Due once its wait is over, at the earliest on the frame after its last step.
         internal bool Due()
         {
-            return !stopped && frame < Time.frameCount && Time.time >= resumeTime - 0.0001f;
+            return frame < Time.frameCount && Time.time >= resumeTime - 0.0001f;
         }
 
         // Runs to the next yield; false once the routine has ended.

@@ -190,6 +190,8 @@ public static class Example
         UI ui = Make("UI", "Untagged", Vector3.zero).AddComponent<UI>();
         ui.WinTitle = Label("WinTitle", "YOU WIN").gameObject;
         ui.LoseTitle = Label("LoseTitle", "YOU LOSE").gameObject;
+        ui.WinTitle.SetActive(false);
+        ui.LoseTitle.SetActive(false);
         Manager manager = Make("Manager", "Untagged", Vector3.zero).AddComponent<Manager>();
         Make("Begin", "Untagged", Vector3.zero);
         buttons["Begin"] = manager.OnButtonBegin;

@@ -40,6 +40,8 @@ public class GameTests
     public void HudShowsFamilyAndLifeAndTheWinAndLoseTitles()
     {
         Load();
+        Assert.Null(GameObject.Find("WinTitle"));
+        Assert.Null(GameObject.Find("LoseTitle"));
         Play(0.02f);
         Assert.Equal("Family:0", GameObject.Find("LifeText").GetComponent<UnityEngine.UI.Text>().text);
         Assert.Equal("LIFE:100", GameObject.Find("FamilyText").GetComponent<UnityEngine.UI.Text>().text);

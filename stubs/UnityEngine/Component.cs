@@ -1,6 +1,11 @@
 // Stand-in for the Unity engine, written for this project from the calls in src/: not Unity's code.
 namespace UnityEngine
 {
+    public enum SendMessageOptions
+    {
+        DontRequireReceiver
+    }
+
     public class Component : Object
     {
         internal GameObject owner;
@@ -13,6 +18,12 @@ namespace UnityEngine
         public T GetComponent<T>()
         {
             return owner.GetComponent<T>();
+        }
+
+        // Calls the named method on every behaviour of this object that has it.
+        public void SendMessage(string methodName, SendMessageOptions options)
+        {
+            owner.Send(methodName);
         }
     }
 

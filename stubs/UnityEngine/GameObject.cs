@@ -70,18 +70,18 @@ namespace UnityEngine
         }
 
         // Calls the message on every behaviour of this object.
-        internal void Send(string message, object argument)
+        internal void Send(string message, params object[] arguments)
         {
             foreach (Component c in components.ToArray())
             {
-                if (c is MonoBehaviour) ((MonoBehaviour)c).Send(message, argument);
+                if (c is MonoBehaviour) ((MonoBehaviour)c).Send(message, arguments);
             }
         }
 
         // Destroys this object now, with its children and components.
         internal void Remove()
         {
-            foreach (Transform child in transform) child.gameObject.Remove();
+            for (int i = transform.childCount - 1; i >= 0; i--) transform.GetChild(i).gameObject.Remove();
             transform.parent = null;
             foreach (Component c in components) c.destroyed = true;
             destroyed = true;

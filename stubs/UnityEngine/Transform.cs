@@ -60,10 +60,15 @@ namespace UnityEngine
             }
         }
 
-        // The direct children as they are now, so that the loop may change them.
+        // The direct children by index, as they are when each is reached: a loop that unparents them skips some.
         public IEnumerator GetEnumerator()
         {
-            return children.ToArray().GetEnumerator();
+            for (int i = 0; i < children.Count; i++) yield return children[i];
+        }
+
+        public Transform GetChild(int index)
+        {
+            return children[index];
         }
 
         public void Translate(Vector3 translation, Space relativeTo = Space.Self)

@@ -29,6 +29,9 @@ public class Enemy : MonoBehaviour {
 
     // 方向是否射击
     private bool IsFire;
+
+    // 是否已开始扣血
+    private bool IsDeLife;
     
     public int addTime = 5;
     void Start () {
@@ -57,12 +60,12 @@ public class Enemy : MonoBehaviour {
             // Rotate must be stopped here, otherwise its random turns would fight the turn toward
             // the player each frame; the flag lets the else branch restart it only once.
             IsRotate = false;
-            // 从该向量中转身朝向主角，通过二者向量点积将实现方向的判断
-            int sign = ((transform.up.x - directionFromPlayer.x) * (transform.up.y - directionFromPlayer.y) > 0) ? 1 : -1;
+            // 从该向量中转身朝向主角，通过二者向量叉积将实现方向的判断
+            int sign = (transform.up.x * directionFromPlayer.y - transform.up.y * directionFromPlayer.x > 0) ? 1 : -1;
             // 所转的角度
             this.transform.Rotate(0, 0, sign * Vector3.Angle(directionFromPlayer, transform.up));
-            // 判断是否射击
-            if (IsFire == false)
+            // 判断是否射击，扣血时不射击
+            if (IsFire == false && IsDeLife == false)
             {
                 // 否认开始射击
                 StartCoroutine("Fire");
@@ -121,10 +124,14 @@ public class Enemy : MonoBehaviour {
     public void deLife()
     {
         // With speed at zero Update still runs, but Translate no longer moves the enemy, and
-        // Update may restart Fire while the player is in range.
+        // Update does not restart Fire. Only the first contact starts the drain.
         speed = 0;
         StopCoroutine("Fire");
-        StartCoroutine("DeLife");
+        if (IsDeLife == false)
+        {
+            StartCoroutine("DeLife");
+            IsDeLife = true;
+        }
     }
 
     public IEnumerator DeLife()

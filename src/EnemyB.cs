@@ -25,6 +25,7 @@ public class EnemyB : MonoBehaviour
     public float walkAroundDistance = 0f;
     private bool IsRotate = false;
     private bool IsFire = false;
+    private bool IsDeLife = false;
 
     public int addTime = 5;
     // Start is called before the first frame update
@@ -48,14 +49,15 @@ public class EnemyB : MonoBehaviour
             StopCoroutine("Rotate");
             IsRotate = false;
 
-            // The sign comes from the product of the two component differences, not a cross
-            // product, so the turn can go either way for a given angle.
-            int rotateDir = (transform.up.x - directionFromPlayer.x) * (transform.up.y - directionFromPlayer.y) > 0 ? 1 : -1;
+            // The sign is the z of the cross product of up and the direction, so the turn goes
+            // toward the player.
+            int rotateDir = transform.up.x * directionFromPlayer.y - transform.up.y * directionFromPlayer.x > 0 ? 1 : -1;
             // Turns by the full angle each frame, so the enemy snaps toward the player rather than
             // easing round.
             transform.Rotate(0, 0, rotateDir * Vector3.Angle(directionFromPlayer, transform.up));
 
-            if (!IsFire)
+            // A draining enemy stays frozen and does not fire again.
+            if (!IsFire && !IsDeLife)
             {
                 StartCoroutine("Fire");
                 IsFire = true;
@@ -116,13 +118,17 @@ public class EnemyB : MonoBehaviour
     }
     /// <summary>
     /// Freezes the enemy and drains 10 life per second from the player for addTime seconds; with 5
-    /// that is 50 life before the enemy is removed.
+    /// that is 50 life before the enemy is removed. Only the first contact starts the drain.
     /// </summary>
     public void deLife()
     {
         speed = 0f;
         StopCoroutine("Fire");
-        StartCoroutine("DeLife");
+        if (!IsDeLife)
+        {
+            StartCoroutine("DeLife");
+            IsDeLife = true;
+        }
     }
     public IEnumerator DeLife()
     {

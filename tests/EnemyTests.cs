@@ -9,9 +9,10 @@ public class EnemyTests
     public void EnemyFacesAndFiresAtThePlayerInRangeDiesAndDrainsLife()
     {
         Load();
-        GameObject enemy = Place("Enemy", -5, 0);
-        Play(0.1f);
-        Assert.InRange(Vector3.Angle(enemy.transform.up, Vector3.right), 0, 1);
+        GameObject enemy = Place("Enemy", -3.5f, -3.5f, 90);
+        Play(0.02f);
+        Assert.InRange(Vector3.Angle(enemy.transform.up, new Vector3(1, 1, 0)), 0, 1);
+        Play(0.08f);
         Assert.Equal(1, Count("EnemyBullet"));
         Play(0.5f);
         Assert.Equal(2, Count("EnemyBullet"));
@@ -34,12 +35,33 @@ public class EnemyTests
         Play(0.02f);
         float life = Player.Instance.PlayerLife;
         drained.GetComponent<Enemy>().deLife();
+        drained.transform.position = new Vector3(-4, 0, 0);
         Play(4.5f);
+        Assert.Equal(0, Count("EnemyBullet"));
         Assert.Equal(life - 50, Player.Instance.PlayerLife);
         Assert.False(drained == null);
         Play(0.6f);
         Assert.True(drained == null);
         Assert.Equal(life - 50, Player.Instance.PlayerLife);
+    }
+
+    [Fact]
+    public void EnemyBFacesThePlayerAndHoldsFireWhileDraining()
+    {
+        Load();
+        GameObject enemy = Place("EnemyB", -3.5f, -3.5f, 90);
+        Play(0.02f);
+        Assert.InRange(Vector3.Angle(enemy.transform.up, new Vector3(1, 1, 0)), 0, 1);
+        Object.Destroy(GameObject.FindGameObjectsWithTag("EnemyBullet").Single());
+        float life = Player.Instance.PlayerLife;
+        enemy.GetComponent<EnemyB>().deLife();
+        enemy.GetComponent<EnemyB>().deLife();
+        Assert.Equal(life - 10, Player.Instance.PlayerLife);
+        enemy.transform.position = new Vector3(-20, 0, 0);
+        Play(0.1f);
+        enemy.transform.position = new Vector3(-3.5f, -3.5f, 0);
+        Play(0.1f);
+        Assert.Equal(0, Count("EnemyBullet"));
     }
 
     [Fact]

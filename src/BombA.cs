@@ -37,8 +37,8 @@ public class BombA : MonoBehaviour
     {
         // The movement coroutines loop only while NeedChange is true, so they end once this part
         // attaches.
-        StartCoroutine(Move());
-        StartCoroutine(MoveRandom());
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
         // Fire is not gated on attachment, so this part shoots every 4 seconds even while
         // drifting.
         StartCoroutine(Fire());
@@ -294,19 +294,19 @@ public class BombA : MonoBehaviour
 
         transform.parent = null;
         NeedChange = true;
+        // The drift loops end once the part attaches, so they start again here, one of each.
+        StopCoroutine("Move");
+        StopCoroutine("MoveRandom");
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
         AddPlayer = false;
 
-        // Only BombA children are split recursively. Other part types stay parented to this
-        // object.
-        foreach (Transform child in gameObject.transform)
+        // Every child is split or let go, from the last, so that none is skipped as they leave.
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
-
-
-            if (child.GetComponent<BombA>() != null)
-            {
-                child.GetComponent<BombA>().splitChild();
-
-            }
+            Transform child = transform.GetChild(i);
+            child.SendMessage("splitChild", SendMessageOptions.DontRequireReceiver);
+            child.parent = null;
         }
 
     }

@@ -34,8 +34,8 @@ public class BombA2 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(Move());
-        StartCoroutine(MoveRandom());
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
         StartCoroutine(Fire());
     }
 
@@ -55,8 +55,8 @@ public class BombA2 : MonoBehaviour
     //Move up down left right if it not assembled
     public IEnumerator Move()
     {
-        // The near-zero wait steps the movement about once per frame. The loop stops for good once
-        // the part attaches.
+        // The near-zero wait steps the movement about once per frame. The loop stops once the part
+        // attaches, until splitChild starts it again.
         while (NeedChange == true)
         {
             float MoveTime = Random.Range(1, 2);
@@ -288,17 +288,19 @@ public class BombA2 : MonoBehaviour
 
         transform.parent = null;
         NeedChange = true;
+        // The drift loops end once the part attaches, so they start again here, one of each.
+        StopCoroutine("Move");
+        StopCoroutine("MoveRandom");
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
         AddPlayer = false;
 
-        foreach (Transform child in gameObject.transform)
+        // Every child is split or let go, from the last, so that none is skipped as they leave.
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
-           
-            // Only BombA children are released recursively.
-            if (child.GetComponent<BombA>() != null)
-            {
-                child.GetComponent<BombA>().splitChild();
-
-            }
+            Transform child = transform.GetChild(i);
+            child.SendMessage("splitChild", SendMessageOptions.DontRequireReceiver);
+            child.parent = null;
         }
 
     }

@@ -36,8 +36,8 @@ public class BombB : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(Move());
-        StartCoroutine(MoveRandom());
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
 
     }
 
@@ -257,17 +257,19 @@ public class BombB : MonoBehaviour
 
         transform.parent = null;
         NeedChange = true;
+        // The drift loops end once the part attaches, so they start again here, one of each.
+        StopCoroutine("Move");
+        StopCoroutine("MoveRandom");
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
         AddPlayer = false;
 
-        foreach (Transform child in gameObject.transform)
+        // Every child is split or let go, from the last, so that none is skipped as they leave.
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
-
-
-            if (child.GetComponent<BombA>() != null)
-            {
-                child.GetComponent<BombA>().splitChild();
-
-            }
+            Transform child = transform.GetChild(i);
+            child.SendMessage("splitChild", SendMessageOptions.DontRequireReceiver);
+            child.parent = null;
         }
 
     }

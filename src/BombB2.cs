@@ -32,8 +32,8 @@ public class BombB2 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        StartCoroutine(Move());
-        StartCoroutine(MoveRandom());
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
     }
     // Update is called once per frame
     void Update()
@@ -207,14 +207,18 @@ public class BombB2 : MonoBehaviour
         StartCoroutine("addCD");
         transform.parent = null;
         NeedChange = true;
+        // The drift loops end once the part attaches, so they start again here, one of each.
+        StopCoroutine("Move");
+        StopCoroutine("MoveRandom");
+        StartCoroutine("Move");
+        StartCoroutine("MoveRandom");
         AddPlayer = false;
-        // Only direct children are visited, and only those with BombA are split.
-        foreach (Transform item in gameObject.transform)
+        // Every child is split or let go, from the last, so that none is skipped as they leave.
+        for (int i = transform.childCount - 1; i >= 0; i--)
         {
-            if (item.GetComponent<BombA>() != null)
-            {
-                item.GetComponent<BombA>().splitChild();
-            }
+            Transform item = transform.GetChild(i);
+            item.SendMessage("splitChild", SendMessageOptions.DontRequireReceiver);
+            item.parent = null;
         }
     }
     public IEnumerator addCD()

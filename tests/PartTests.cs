@@ -28,7 +28,7 @@ public class PartTests
         GameObject second = Place("BombA", 1.7f, 0);
         Play(0.02f);
         Assert.Same(first.transform, second.transform.parent);
-        GameObject enemy = Place("Enemy", 1.7f, -0.9f);
+        GameObject enemy = Place("Enemy", 1.25f, -0.8f);
         Play(0.02f);
         Assert.Same(second.transform, enemy.transform.parent);
         Assert.Equal(90, Player.Instance.PlayerLife);
@@ -36,6 +36,8 @@ public class PartTests
         Place("BombA", 0.8f, 0.9f);
         Play(0.02f);
         Assert.Equal(0, Count("BombA"));
+        Assert.False(enemy == null);
+        Assert.Null(enemy.transform.parent);
         GameObject merged = GameObject.FindGameObjectsWithTag("BombA2").Single();
         Assert.Equal(0, (merged.transform.position - new Vector3(0.8f, 0, 0)).magnitude, 3);
 
@@ -116,10 +118,46 @@ public class PartTests
         GameObject second = Place("BombC", 1.7f, 0);
         Play(0.02f);
         Assert.Same(first.transform, second.transform.parent);
+        GameObject enemy = Place("Enemy", 1.7f, -0.9f);
+        Play(0.02f);
+        Assert.Same(second.transform, enemy.transform.parent);
         Place("BombC", 0.8f, 0.9f);
         Play(0.02f);
         Assert.Equal(0, Count("BombC"));
         Assert.Equal(1, Count("BombC2"));
+        Assert.False(enemy == null);
+    }
+
+    [Fact]
+    public void ShotPartFreesEveryChildAndAllOfThemDriftAgain()
+    {
+        Load();
+        GameObject bombB = Place("BombB", -0.8f, 0);
+        Play(0.02f);
+        GameObject[] children = { Place("BombA", -1.7f, 0), Place("BombA", -0.8f, 0.95f), Place("BombC", -0.8f, -0.95f) };
+        Play(0.02f);
+        Assert.All(children, c => Assert.Same(bombB.transform, c.transform.parent));
+        Play(0.1f);
+        Place("EnemyBullet", -0.8f, 0);
+        Play(0.02f);
+        GameObject[] freed = children.Append(bombB).ToArray();
+        Assert.All(freed, c => Assert.Null(c.transform.parent));
+        Vector3[] at = freed.Select(c => c.transform.position).ToArray();
+        Play(0.5f);
+        Assert.All(freed.Zip(at), p => Assert.True((p.First.transform.position - p.Second).magnitude > 0.1f));
+
+        Load();
+        GameObject[] upgraded = { Place("BombA2", 0.8f, 0), Place("BombB2", 0, 0.9f), Place("BombC2", 0, -0.9f) };
+        Play(0.02f);
+        Assert.All(upgraded, u => Assert.Same(player, u.transform.parent));
+        Play(0.1f);
+        Place("EnemyBullet", 0.8f, 0, -90);
+        Place("EnemyBullet", 0, 0.9f);
+        Place("EnemyBullet", 0, -0.9f, 180);
+        Play(0.02f);
+        at = upgraded.Select(u => u.transform.position).ToArray();
+        Play(0.5f);
+        Assert.All(upgraded.Zip(at), p => Assert.True((p.First.transform.position - p.Second).magnitude > 0.1f));
     }
 
     [Fact]

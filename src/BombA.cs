@@ -157,13 +157,13 @@ public class BombA : MonoBehaviour
             i.GetComponent<Transform>().parent = transform;
 
 
-            // The first matching part is stored as leftBomb. Any later match triggers the merge.
+            // The first matching part is stored as leftBomb. Any later, other part triggers the merge.
             if (leftBomb == null && rightBomb == null)
             {
                 Debug.Log("find tje left");
                 leftBomb = collision.gameObject;
             }
-            else
+            else if (collision.gameObject != leftBomb)
             {
                 Instantiate(kexiao, transform.position,
                 Quaternion.Euler(transform.eulerAngles));
@@ -257,9 +257,9 @@ public class BombA : MonoBehaviour
 
        
 
-        // familyNum counts attached pieces across the game. Every non-enemy, non-bullet trigger
-        // adds one, including repeat touches, while splitChild subtracts one.
-        if ((collision.tag != "EnemyBullet")&&(collision.tag !="Enemy")&& (collision.tag != "EnemyB") && (collision.tag != "PlayerBullet") )
+        // familyNum counts attached pieces across the game. Every non-enemy, non-bullet trigger of
+        // an attached part adds one, including repeat touches, while splitChild subtracts one.
+        if ((collision.tag != "EnemyBullet")&&(collision.tag !="Enemy")&& (collision.tag != "EnemyB") && (collision.tag != "PlayerBullet") && AddPlayer == true)
         {
             int staticsNum = PlayerPrefs.GetInt("familyNum");
             PlayerPrefs.SetInt("familyNum", (staticsNum += 1));

@@ -152,7 +152,7 @@ public class BombA2 : MonoBehaviour
                 Debug.Log("find tje left");
                 leftBomb = collision.gameObject;
             }
-            else
+            else if (collision.gameObject != leftBomb)
             {
                 Debug.Log("find tje right");
 

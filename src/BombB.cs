@@ -148,7 +148,7 @@ public class BombB : MonoBehaviour
 
             // Healing starts only when the part touches the player directly. Being chained onto
             // another part does not start it.
-            StartCoroutine(Addlife());
+            StartCoroutine("Addlife");
 
         }
         else if ((collision.tag == ("BombB")) && AddPlayer == true)
@@ -164,7 +164,7 @@ public class BombB : MonoBehaviour
                 Debug.Log("find tje left");
                 leftBomb = collision.gameObject;
             }
-            else
+            else if (collision.gameObject != leftBomb)
             {
                 //set a visualization effect
                 Instantiate(kexiao, transform.position,
@@ -253,6 +253,8 @@ public class BombB : MonoBehaviour
         // The coroutine is started by name and must stay named addCD. This method does not adjust
         // familyNum.
         StartCoroutine("addCD");
+        // A part that leaves the player stops healing it; touching the player again restarts it.
+        StopCoroutine("Addlife");
 
 
         transform.parent = null;

@@ -113,8 +113,8 @@ public class BombB2 : MonoBehaviour
         GameObject other = collision.gameObject;
         if (collision.tag == "Player")
         {
-            // Each touch of the player starts another heal loop.
-            StartCoroutine(Addlife());
+            // Each touch of the player starts the heal loop, which splitChild stops.
+            StartCoroutine("Addlife");
             NeedChange = false;
             AddPlayer = true;
             transform.parent = other.GetComponent<Transform>();
@@ -133,7 +133,7 @@ public class BombB2 : MonoBehaviour
                 Debug.Log("find tje left");
                 leftBomb = collision.gameObject;
             }
-            else
+            else if (collision.gameObject != leftBomb)
             {
                 Debug.Log("find tje right");
                 rightBomb = collision.gameObject;
@@ -205,6 +205,7 @@ public class BombB2 : MonoBehaviour
         // The coroutine is started by name, so renaming addCD breaks the cooldown without a
         // compile error.
         StartCoroutine("addCD");
+        StopCoroutine("Addlife");
         transform.parent = null;
         NeedChange = true;
         // The drift loops end once the part attaches, so they start again here, one of each.

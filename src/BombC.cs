@@ -131,7 +131,7 @@ public class BombC : MonoBehaviour
                 Debug.Log("find tje left");
                 leftBomb = collision.gameObject;
             }
-            else
+            else if (collision.gameObject != leftBomb)
             {
                 // The merge effect is spawned before the three are removed.
                 Instantiate(kexiao, transform.position, Quaternion.Euler(transform.eulerAngles));

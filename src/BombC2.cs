@@ -129,7 +129,7 @@ public class BombC2 : MonoBehaviour
                 Debug.Log("find tje left");
                 leftBomb = collision.gameObject;
             }
-            else
+            else if (collision.gameObject != leftBomb)
             {
                 Debug.Log("find tje right");
                 rightBomb = collision.gameObject;

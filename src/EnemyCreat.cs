@@ -34,9 +34,8 @@ public class EnemyCreat : MonoBehaviour
     {
         while (true)
         {
-            // The count is taken once before the loop and not raised per spawn, so one pass can
-            // overshoot the cap by up to enemyCreatSpeed minus one; with 18 present and
-            // enemyCreatSpeed 5, it ends at 23.
+            // The count is taken once before the loop and raised per spawn, so a pass stops at the
+            // cap.
             currentEnemyNum = GameObject.FindGameObjectsWithTag("Enemy").Length;
             Debug.Log("currentEnemyNum" + currentEnemyNum);
             for (int i = 0; i < enemyCreatSpeed; i++)
@@ -46,6 +45,7 @@ public class EnemyCreat : MonoBehaviour
                     break;
                 }
                 Instantiate(prefEnemy1, new Vector3(UnityEngine.Random.Range(-mapX, mapX), UnityEngine.Random.Range(-mapY, mapY), 0), Quaternion.identity);
+                currentEnemyNum++;
             }
             // Type two is counted by its own tag, so each type has its own cap of 20.
             currentEnemyNum = GameObject.FindGameObjectsWithTag("EnemyB").Length;
@@ -57,6 +57,7 @@ public class EnemyCreat : MonoBehaviour
                     break;
                 }
                 Instantiate(prefEnemy2, new Vector3(UnityEngine.Random.Range(-mapX, mapX), UnityEngine.Random.Range(-mapY, mapY), 0), Quaternion.identity);
+                currentEnemyNum++;
             }
 
             yield return new WaitForSeconds(3.0f);

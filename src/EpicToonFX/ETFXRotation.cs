@@ -30,7 +30,7 @@ namespace EpicToonFX
             if (rotateSpace == spaceEnum.Local)
                 transform.Rotate(rotateVector * Time.deltaTime);
             if (rotateSpace == spaceEnum.World)
-                transform.Rotate(rotateVector * Time.deltaTime, Space.Self);
+                transform.Rotate(rotateVector * Time.deltaTime, Space.World);
         }
     }
 }

@@ -28,8 +28,8 @@ public class BombA : MonoBehaviour
     private GameObject startbullet;
 
     Quaternion direct;
-    private float a;
-    private float b;
+    private float moveStep;
+    private float turnPhase;
     Animator ani;
     
     // Start is called before the first frame update
@@ -60,7 +60,7 @@ public class BombA : MonoBehaviour
     }
 
     /// <summary>
-    /// The near-zero wait resumes the loop about once per frame. Step size comes from the field a,
+    /// The near-zero wait resumes the loop about once per frame. Step size comes from moveStep,
     /// which MoveAndChange ramps up each frame.
     /// </summary>
     public IEnumerator Move()
@@ -69,8 +69,8 @@ public class BombA : MonoBehaviour
         {
             float MoveTime = Random.Range(1, 2);
 
-            transform.Translate(Vector3.up * a * TurnA, Space.Self);
-            transform.Translate(Vector3.right * a * TurnB, Space.Self);
+            transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
+            transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);
 
         }
@@ -81,13 +81,12 @@ public class BombA : MonoBehaviour
         while (NeedChange == true)
         {
             // Integer Random.Range excludes the upper bound, so these are -1 or 0. Each axis
-            // therefore flips direction with even odds every 3 seconds. These locals shadow the
-            // fields a and b, so the drift speed is untouched.
-            float a = Random.Range(-1,1);
-            float b = Random.Range(-1, 1);
+            // therefore flips direction with even odds every 3 seconds.
+            float rollA = Random.Range(-1, 1);
+            float rollB = Random.Range(-1, 1);
 
            
-            if (a < 0)
+            if (rollA < 0)
             {
                 TurnA = 1;
                 
@@ -97,7 +96,7 @@ public class BombA : MonoBehaviour
                 TurnA = -1;
             }
 
-            if (b < 0)
+            if (rollB < 0)
             {
                 TurnB = 1;
                
@@ -114,18 +113,18 @@ public class BombA : MonoBehaviour
     // Turn and rotate
     public void MoveAndChange()
     {
-        // Each frame adds 0.001 to b, which adds 1 degree to the spin, so the rotation keeps
+        // Each frame adds 0.001 to turnPhase, 1 degree more of spin, so the rotation keeps
         // turning at a steady rate.
-        direct = Quaternion.Euler(0, 0, 1000 * b);
+        direct = Quaternion.Euler(0, 0, 1000 * turnPhase);
 
-        // The speed a climbs by 0.001 per frame and resets to 0 once it passes 0.1, which gives a
+        // The speed moveStep climbs by 0.001 per frame and resets to 0 past 0.1, which gives a
         // cycle of about 101 frames.
-        if (a > 0.1)
+        if (moveStep > 0.1)
         {
-            a = 0;
+            moveStep = 0;
         }
-        a = a + 0.001f;
-        b = b + 0.001f;
+        moveStep = moveStep + 0.001f;
+        turnPhase = turnPhase + 0.001f;
 
         transform.rotation = direct;
         

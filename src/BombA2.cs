@@ -28,8 +28,8 @@ public class BombA2 : MonoBehaviour
     private GameObject startbullet,startbullet1,startbullet2,startbullet3;
 
     Quaternion direct;
-    private float a;
-    private float b;
+    private float moveStep;
+    private float turnPhase;
 
     // Start is called before the first frame update
     void Start()
@@ -61,8 +61,8 @@ public class BombA2 : MonoBehaviour
         {
             float MoveTime = Random.Range(1, 2);
 
-            transform.Translate(Vector3.up * a * TurnA, Space.Self);
-            transform.Translate(Vector3.right * a * TurnB, Space.Self);
+            transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
+            transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);
 
         }
@@ -75,11 +75,11 @@ public class BombA2 : MonoBehaviour
         while (NeedChange == true)
         {
             // These are integer ranges, so the values are -1 or 0, giving even odds for each turn
-            // direction. These locals hide the fields a and b.
-            float a = Random.Range(-1, 1);
-            float b = Random.Range(-1, 1);
+            // direction.
+            float rollA = Random.Range(-1, 1);
+            float rollB = Random.Range(-1, 1);
 
-            if (a < 0)
+            if (rollA < 0)
             {
                 TurnA = 1;
 
@@ -89,7 +89,7 @@ public class BombA2 : MonoBehaviour
                 TurnA = -1;
             }
 
-            if (b < 0)
+            if (rollB < 0)
             {
                 TurnB = 1;
 
@@ -106,15 +106,15 @@ public class BombA2 : MonoBehaviour
     //Rotate
     public void MoveAndChange()
     {
-        // With b growing by 0.001 each frame, the part spins 1 degree per frame.
-        direct = Quaternion.Euler(0, 0, 1000 * b);
+        // With turnPhase growing by 0.001 each frame, the part spins 1 degree per frame.
+        direct = Quaternion.Euler(0, 0, 1000 * turnPhase);
 
-        if (a > 0.1)
+        if (moveStep > 0.1)
         {
-            a = 0;
+            moveStep = 0;
         }
-        a = a + 0.001f;
-        b = b + 0.001f;
+        moveStep = moveStep + 0.001f;
+        turnPhase = turnPhase + 0.001f;
 
         transform.rotation = direct;
     }

@@ -30,8 +30,8 @@ public class BombB : MonoBehaviour
     private GameObject startbullet;
 
     Quaternion direct;
-    private float a;
-    private float b;
+    private float moveStep;
+    private float turnPhase;
 
     // Start is called before the first frame update
     void Start()
@@ -67,8 +67,8 @@ public class BombB : MonoBehaviour
         {
             float MoveTime = Random.Range(1, 2);
 
-            transform.Translate(Vector3.up * a * TurnA, Space.Self);
-            transform.Translate(Vector3.right * a * TurnB, Space.Self);
+            transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
+            transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);
 
         }
@@ -80,12 +80,12 @@ public class BombB : MonoBehaviour
         while (NeedChange == true)
         {
             // These are integer ranges, so the values are -1 or 0. Each axis has even odds of
-            // either direction, and the fields a and b are not touched.
-            float a = Random.Range(-1, 1);
-            float b = Random.Range(-1, 1);
+            // either direction.
+            float rollA = Random.Range(-1, 1);
+            float rollB = Random.Range(-1, 1);
 
 
-            if (a < 0)
+            if (rollA < 0)
             {
                 TurnA = 1;
 
@@ -95,7 +95,7 @@ public class BombB : MonoBehaviour
                 TurnA = -1;
             }
 
-            if (b < 0)
+            if (rollB < 0)
             {
                 TurnB = 1;
 
@@ -112,15 +112,15 @@ public class BombB : MonoBehaviour
     //Rotate
     public void MoveAndChange()
     {
-        // b rises by 0.001 per frame, so the rotation advances 1 degree each frame.
-        direct = Quaternion.Euler(0, 0, 1000 * b);
+        // turnPhase rises by 0.001 per frame, so the rotation advances 1 degree each frame.
+        direct = Quaternion.Euler(0, 0, 1000 * turnPhase);
 
-        if (a > 0.1)
+        if (moveStep > 0.1)
         {
-            a = 0;
+            moveStep = 0;
         }
-        a = a + 0.001f;
-        b = b + 0.001f;
+        moveStep = moveStep + 0.001f;
+        turnPhase = turnPhase + 0.001f;
 
         transform.rotation = direct;
 

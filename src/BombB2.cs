@@ -27,8 +27,8 @@ public class BombB2 : MonoBehaviour
     public GameObject StartBullet;
     private GameObject startbullet;
     private Quaternion direct;
-    private float a = 0;
-    private float b = 0;
+    private float moveStep = 0;
+    private float turnPhase = 0;
     // Start is called before the first frame update
     void Start()
     {
@@ -48,12 +48,12 @@ public class BombB2 : MonoBehaviour
     public IEnumerator Move()
     {
         // A wait this short still resumes on the next frame, so the drift steps once per frame by
-        // the current a. The loop ends once the bomb attaches.
+        // the current moveStep. The loop ends once the bomb attaches.
         while (NeedChange)
         {
             float MoveTime = UnityEngine.Random.Range(1, 2);
-            transform.Translate(Vector3.up * a * TurnA, Space.Self);
-            transform.Translate(Vector3.right * a * TurnB, Space.Self);
+            transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
+            transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);
         }
     }
@@ -61,12 +61,12 @@ public class BombB2 : MonoBehaviour
     {
         while (NeedChange)
         {
-            // These locals hide the fields a and b, so only the turn signs change here. Integer
+            // Only the turn signs change here, not moveStep or turnPhase. Integer
             // Range excludes the upper bound, so the roll is -1 or 0 and each sign flips with even
             // odds every 3 seconds.
-            float a = UnityEngine.Random.Range(-1, 1);
-            float b = UnityEngine.Random.Range(-1, 1);
-            if (a < 0)
+            float rollA = UnityEngine.Random.Range(-1, 1);
+            float rollB = UnityEngine.Random.Range(-1, 1);
+            if (rollA < 0)
             {
                 TurnA = 1;
             }
@@ -74,7 +74,7 @@ public class BombB2 : MonoBehaviour
             {
                 TurnA = -1;
             }
-            if (b < 0)
+            if (rollB < 0)
             {
                 TurnB = 1;
             }
@@ -89,17 +89,17 @@ public class BombB2 : MonoBehaviour
     public void MoveAndChange()
     {
 
-        // b grows 0.001 per frame, so the angle 1000 * b turns the bomb 1 degree per frame. Move
+        // turnPhase grows 0.001 per frame, so 1000 * turnPhase turns it 1 degree a frame. Move
         // translates in local space, so the path curves with it.
-        direct = Quaternion.Euler(new Vector3(0, 0, 1000f * b));
-        // a ramps 0.001, 0.002, and so on, then drops back to 0 once past 0.1, about every 100
+        direct = Quaternion.Euler(new Vector3(0, 0, 1000f * turnPhase));
+        // moveStep ramps 0.001, 0.002, and so on, then drops to 0 once past 0.1, about every 100
         // frames.
-        if (a > 0.1)
+        if (moveStep > 0.1)
         {
-            a = 0;
+            moveStep = 0;
         }
-        a += 0.001f;
-        b += 0.001f;
+        moveStep += 0.001f;
+        turnPhase += 0.001f;
 
         transform.rotation = direct;
     }

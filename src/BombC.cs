@@ -25,8 +25,8 @@ public class BombC : MonoBehaviour
     public GameObject StartBullet;
     private GameObject startbullet;
     private Quaternion direct;
-    private float a = 0;
-    private float b = 0;
+    private float moveStep = 0;
+    private float turnPhase = 0;
     // Start is called before the first frame update
     void Start()
     {
@@ -50,13 +50,13 @@ public class BombC : MonoBehaviour
     }
     public IEnumerator Move()
     {
-        // A wait this short still resumes next frame, so the bomb steps once per frame by a. The
+        // A wait this short still resumes next frame, so the bomb steps each frame by moveStep. The
         // loop ends once the bomb attaches.
         while (NeedChange)
         {
             float MoveTime = UnityEngine.Random.Range(1, 2);
-            transform.Translate(Vector3.up * a * TurnA, Space.Self);
-            transform.Translate(Vector3.right * a * TurnB, Space.Self);
+            transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
+            transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);
         }
     }
@@ -64,11 +64,11 @@ public class BombC : MonoBehaviour
     {
         while (NeedChange)
         {
-            // These locals hide the fields a and b. Integer Range excludes its upper bound, so the
+            // These rolls set only the turn signs. Integer Range excludes its upper bound, so the
             // roll is -1 or 0 and each sign flips with even odds every 3 seconds.
-            float a = UnityEngine.Random.Range(-1, 1);
-            float b = UnityEngine.Random.Range(-1, 1);
-            if (a < 0)
+            float rollA = UnityEngine.Random.Range(-1, 1);
+            float rollB = UnityEngine.Random.Range(-1, 1);
+            if (rollA < 0)
             {
                 TurnA = 1;
             }
@@ -76,7 +76,7 @@ public class BombC : MonoBehaviour
             {
                 TurnA = -1;
             }
-            if (b < 0)
+            if (rollB < 0)
             {
                 TurnB = 1;
             }
@@ -91,16 +91,16 @@ public class BombC : MonoBehaviour
     public void MoveAndChange()
     {
 
-        // b grows 0.001 per frame, so the angle turns 1 degree per frame. The local-space drift in
+        // turnPhase grows 0.001 per frame, so the angle turns 1 degree a frame. The local drift in
         // Move curves with it.
-        direct = Quaternion.Euler(new Vector3(0, 0, 1000f * b));
-        // a ramps by 0.001 per frame and resets to 0 after passing 0.1, about every 100 frames.
-        if (a > 0.1)
+        direct = Quaternion.Euler(new Vector3(0, 0, 1000f * turnPhase));
+        // moveStep ramps by 0.001 a frame and resets to 0 past 0.1, about every 100 frames.
+        if (moveStep > 0.1)
         {
-            a = 0;
+            moveStep = 0;
         }
-        a += 0.001f;
-        b += 0.001f;
+        moveStep += 0.001f;
+        turnPhase += 0.001f;
         transform.rotation = direct;
     }
     private void OnTriggerEnter2D(Collider2D collision)//与别的对象发生碰撞后

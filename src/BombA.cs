@@ -138,7 +138,7 @@ public class BombA : MonoBehaviour
         if (justDrop == true)
         { return; }
 
-        GameObject i = collision.gameObject;
+        GameObject other = collision.gameObject;
 
         if (collision.tag == "Player")
         {
@@ -146,14 +146,14 @@ public class BombA : MonoBehaviour
 
             AddPlayer = true;
 
-            transform.parent = i.GetComponent<Transform>();
+            transform.parent = other.GetComponent<Transform>();
 
         }
         else if ((collision.tag == ("BombA") )  && AddPlayer ==true)
         {
             collision.GetComponent<BombA>().NeedChange = false;
             collision.GetComponent<BombA>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
 
             // The first matching part is stored as leftBomb. Any later, other part triggers the merge.
@@ -197,21 +197,21 @@ public class BombA : MonoBehaviour
         {
             collision.GetComponent<BombB>().NeedChange = false;
             collision.GetComponent<BombB>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
             
         }
         else if ((collision.tag == "BombC") && AddPlayer == true)
         {
             collision.GetComponent<BombC>().NeedChange = false;
             collision.GetComponent<BombC>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
            
         }
         else if ((collision.tag == "BombA2") && AddPlayer == true)
         {
             collision.GetComponent<BombA2>().NeedChange = false;
             collision.GetComponent<BombA2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
             
 
         }
@@ -219,14 +219,14 @@ public class BombA : MonoBehaviour
         {
             collision.GetComponent<BombB2>().NeedChange = false;
             collision.GetComponent<BombB2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
             
         }
         else if ((collision.tag == "BombC2") && AddPlayer == true)
         {
             collision.GetComponent<BombC2>().NeedChange = false;
             collision.GetComponent<BombC2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
             
         }
         else if (collision.tag == "EnemyBullet")
@@ -240,7 +240,7 @@ public class BombA : MonoBehaviour
         {
             Debug.Log("A年了吗？");
             collision.GetComponent<Enemy>().deLife();
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
             
         }
 
@@ -250,7 +250,7 @@ public class BombA : MonoBehaviour
 
             
 
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
 

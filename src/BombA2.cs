@@ -128,7 +128,7 @@ public class BombA2 : MonoBehaviour
         { return; }
 
 
-        GameObject i = collision.gameObject;
+        GameObject other = collision.gameObject;
 
         if (collision.tag == "Player")
         {
@@ -136,14 +136,14 @@ public class BombA2 : MonoBehaviour
 
             AddPlayer = true;
 
-            transform.parent = i.GetComponent<Transform>();
+            transform.parent = other.GetComponent<Transform>();
 
         }
         else if ((collision.tag == ("BombA2")) && AddPlayer == true)
         {
             collision.GetComponent<BombA2>().NeedChange = false;
             collision.GetComponent<BombA2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
 
             // The first matching BombA2 is remembered. The next one completes a three-part merge.
@@ -181,35 +181,35 @@ public class BombA2 : MonoBehaviour
         {
             collision.GetComponent<BombA>().NeedChange = false;
             collision.GetComponent<BombA>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if ((collision.tag == "BombC") && AddPlayer == true)
         {
             collision.GetComponent<BombC>().NeedChange = false;
             collision.GetComponent<BombC>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if ((collision.tag == "BombB") && AddPlayer == true)
         {
             collision.GetComponent<BombB>().NeedChange = false;
             collision.GetComponent<BombB>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if ((collision.tag == "BombB2") && AddPlayer == true)
         {
             collision.GetComponent<BombB2>().NeedChange = false;
             collision.GetComponent<BombB2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if ((collision.tag == "BombC2") && AddPlayer == true)
         {
             collision.GetComponent<BombC2>().NeedChange = false;
             collision.GetComponent<BombC2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if (collision.tag == "EnemyBullet")
@@ -223,7 +223,7 @@ public class BombA2 : MonoBehaviour
         else if (collision.tag == "Enemy" && AddPlayer == true)
         {
             collision.GetComponent<Enemy>().deLife();
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if (collision.tag == "EnemyB" && AddPlayer == true)
@@ -232,7 +232,7 @@ public class BombA2 : MonoBehaviour
 
 
 
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
 

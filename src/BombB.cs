@@ -136,7 +136,7 @@ public class BombB : MonoBehaviour
         if (justDrop == true)
         { return; }
 
-        GameObject i = collision.gameObject;
+        GameObject other = collision.gameObject;
 
         if (collision.tag == "Player")
         {
@@ -144,7 +144,7 @@ public class BombB : MonoBehaviour
 
             AddPlayer = true;
 
-            transform.parent = i.GetComponent<Transform>();
+            transform.parent = other.GetComponent<Transform>();
 
             // Healing starts only when the part touches the player directly. Being chained onto
             // another part does not start it.
@@ -155,7 +155,7 @@ public class BombB : MonoBehaviour
         {
             collision.GetComponent<BombB>().NeedChange = false;
             collision.GetComponent<BombB>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
 
             // The first matching BombB is stored. The second one starts the merge.
@@ -195,33 +195,33 @@ public class BombB : MonoBehaviour
         {
             collision.GetComponent<BombA>().NeedChange = false;
             collision.GetComponent<BombA>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if ((collision.tag == "BombC") && AddPlayer == true)
         {
             collision.GetComponent<BombC>().NeedChange = false;
             collision.GetComponent<BombC>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if ((collision.tag == "BombA2") && AddPlayer == true)
         {
             collision.GetComponent<BombA2>().NeedChange = false;
             collision.GetComponent<BombA2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
         }
         else if ((collision.tag == "BombB2") && AddPlayer == true)
         {
             collision.GetComponent<BombB2>().NeedChange = false;
             collision.GetComponent<BombB2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
         }
         else if ((collision.tag == "BombC2") && AddPlayer == true)
         {
             collision.GetComponent<BombC2>().NeedChange = false;
             collision.GetComponent<BombC2>().AddPlayer = true;
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
         }
         else if (collision.tag == "EnemyBullet")
         {
@@ -235,13 +235,13 @@ public class BombB : MonoBehaviour
         {
 
             collision.GetComponent<Enemy>().deLife();
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
 
         }
         else if (collision.tag == "EnemyB" && AddPlayer == true)
         {
             collision.GetComponent<EnemyB>().deLife();
-            i.GetComponent<Transform>().parent = transform;
+            other.GetComponent<Transform>().parent = transform;
         }
 
 

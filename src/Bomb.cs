@@ -33,7 +33,6 @@ public class Bomb : MonoBehaviour {
 	public IEnumerator Move(){
 
 		while (NeedChange) {
-			float MoveTime=UnityEngine.Random.Range (1,2);
 			this.transform.Translate(UnityEngine.Vector3.up * moveStep * TurnA,Space.Self);
 			this.transform.Translate(UnityEngine.Vector3.right * moveStep * TurnB,Space.Self);
 			yield return new UnityEngine.WaitForSeconds (0.00001f);

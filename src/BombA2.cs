@@ -59,7 +59,6 @@ public class BombA2 : MonoBehaviour
         // attaches, until splitChild starts it again.
         while (NeedChange == true)
         {
-            float MoveTime = Random.Range(1, 2);
 
             transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
             transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);

@@ -65,7 +65,6 @@ public class BombB : MonoBehaviour
     {
         while (NeedChange == true)
         {
-            float MoveTime = Random.Range(1, 2);
 
             transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
             transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);

@@ -51,7 +51,6 @@ public class BombB2 : MonoBehaviour
         // the current moveStep. The loop ends once the bomb attaches.
         while (NeedChange)
         {
-            float MoveTime = UnityEngine.Random.Range(1, 2);
             transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
             transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);

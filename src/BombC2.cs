@@ -52,7 +52,6 @@ public class BombC2 : MonoBehaviour
         // loop ends once the bomb attaches.
         while (NeedChange)
         {
-            float MoveTime = UnityEngine.Random.Range(1, 2);
             transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
             transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);

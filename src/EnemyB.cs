@@ -100,13 +100,13 @@ public class EnemyB : MonoBehaviour
         Destroy(gameObject);
         // The int overload of Random.Range excludes the max, giving 0 to 3: 0 and 1 pick Bomb1, 2
         // picks Bomb2, 3 picks Bomb3.
-        float ccc = Random.Range(0, 4);
-        Debug.Log(ccc);
-        if (ccc <= 1f)
+        float roll = Random.Range(0, 4);
+        Debug.Log(roll);
+        if (roll <= 1f)
         {
             bombr = Instantiate(Bomb1, transform.position, Quaternion.Euler(transform.eulerAngles));
         }
-        else if (ccc > 1f && ccc < 3f)
+        else if (roll > 1f && roll < 3f)
         {
             bombr = Instantiate(Bomb2, transform.position, Quaternion.Euler(transform.eulerAngles));
         }

@@ -25,12 +25,12 @@ public class Player : MonoBehaviour
     private Quaternion direct;
 
     public float speedY;
-    public Rigidbody2D kk;
+    public Rigidbody2D body;
     private void Awake()
     {
         _instance = this;
 
-        kk = GetComponent<Rigidbody2D>();
+        body = GetComponent<Rigidbody2D>();
         // Resets the stored companion count at every scene load.
         PlayerPrefs.SetInt("familyNum", 0);
         
@@ -50,7 +50,7 @@ public class Player : MonoBehaviour
         }
         // Companions are counted as child transforms, so any other child object also counts.
         Family = transform.childCount;
-        speedY = kk.velocity.y;
+        speedY = body.velocity.y;
        MoveJump();
     }
 
@@ -62,8 +62,8 @@ public class Player : MonoBehaviour
         ms.z = 0;
         Vector3 pos = transform.position;
         float angle;
-        Vector2 movdDirection = ms - pos;
-        angle = Vector2.Angle(movdDirection, Vector3.up);
+        Vector2 moveDirection = ms - pos;
+        angle = Vector2.Angle(moveDirection, Vector3.up);
         // Vector2.Angle is unsigned, so the sign is set from which side the mouse is on; rotation
         // around z is positive counterclockwise.
         if (ms.x > pos.x)

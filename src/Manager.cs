@@ -4,7 +4,7 @@ using UnityEngine;
 public class Manager : MonoBehaviour
 {
     private Text foodtext;
-    private float ceshi = 0.0f;
+    private float timer = 0.0f;
 
     // Start is called before the first frame update
     void Start()
@@ -21,19 +21,19 @@ public class Manager : MonoBehaviour
     {
         // Looks the text up again every frame, so FoodText must exist whenever Update runs.
         InitGame();
-        foodtext.text = "前进的时间" + ceshi;
+        foodtext.text = "前进的时间" + timer;
     }
     // Update is called once per frame
     void Update()
     {
         UpdataUi();
-        ceshi += Time.deltaTime;
+        timer += Time.deltaTime;
     }
 
     public void OnButtonBegin()
     {
         // Adds one second to the displayed timer per button press.
-        ceshi += 1;
+        timer += 1;
         Debug.Log("sajiodjaios");
     }
 }

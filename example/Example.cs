@@ -114,7 +114,7 @@ public static class Example
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<Collider2D>();
         player.AddComponent<Player>();
-        A gun = player.AddComponent<A>();
+        AutoFire gun = player.AddComponent<AutoFire>();
 
         GameObject effect = GameObject.CreatePrefab("Effect");
         effect.AddComponent<Light>().intensity = 2;

@@ -76,7 +76,7 @@ public class GameTests
     public void EnemyWavesAddTwoOfEachTypeUpToTwentyOfATag()
     {
         Load();
-        Object.Destroy(Player.Instance.GetComponent<A>());
+        Object.Destroy(Player.Instance.GetComponent<AutoFire>());
         Play(0.02f);
         Object.Destroy(GameObject.FindGameObjectsWithTag("PlayerBullet").Single());
         Play(0.02f);

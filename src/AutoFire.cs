@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections;
 
-public class A : MonoBehaviour {
+public class AutoFire : MonoBehaviour {
 	public GameObject StartBullet;
 	private GameObject startbullet;
 

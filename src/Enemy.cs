@@ -16,7 +16,7 @@ public class Enemy : MonoBehaviour {
     private Transform player;
 
     // 该方向用于朝向主角并射击
-    private Vector3 directionFromPlayer;
+    private Vector3 directionToPlayer;
 
     // 在主角进入这个范围内便开始射击
     public float fireDistance;
@@ -48,9 +48,9 @@ public class Enemy : MonoBehaviour {
     private void Update()
     {
         // 让方向前往主角
-        directionFromPlayer = player.position - transform.position;
+        directionToPlayer = player.position - transform.position;
         // 每当进入主角警戒的范围时，便开始射击
-        if (directionFromPlayer.magnitude < fireDistance&& directionFromPlayer.magnitude > walkAroundDistance)
+        if (directionToPlayer.magnitude < fireDistance&& directionToPlayer.magnitude > walkAroundDistance)
         {
             // 其方向缓慢朝主角移动将靠近主角
             this.transform.Translate(0, speed * Time.deltaTime, 0);
@@ -61,9 +61,9 @@ public class Enemy : MonoBehaviour {
             // the player each frame; the flag lets the else branch restart it only once.
             IsRotate = false;
             // 从该向量中转身朝向主角，通过二者向量叉积将实现方向的判断
-            int sign = (transform.up.x * directionFromPlayer.y - transform.up.y * directionFromPlayer.x > 0) ? 1 : -1;
+            int sign = (transform.up.x * directionToPlayer.y - transform.up.y * directionToPlayer.x > 0) ? 1 : -1;
             // 所转的角度
-            this.transform.Rotate(0, 0, sign * Vector3.Angle(directionFromPlayer, transform.up));
+            this.transform.Rotate(0, 0, sign * Vector3.Angle(directionToPlayer, transform.up));
             // 判断是否射击，扣血时不射击
             if (IsFire == false && IsDeLife == false)
             {
@@ -74,7 +74,7 @@ public class Enemy : MonoBehaviour {
                 IsFire = true;
             }
         }
-        else if (directionFromPlayer.magnitude > fireDistance)
+        else if (directionToPlayer.magnitude > fireDistance)
         {
             // 其方向缓慢朝主角移动将靠近主角
             this.transform.Translate(0, speed * Time.deltaTime, 0);

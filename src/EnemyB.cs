@@ -20,7 +20,7 @@ public class EnemyB : MonoBehaviour
     public GameObject prefBullet;
 
     private Transform player;
-    private Vector3 directionFromPlayer;
+    private Vector3 directionToPlayer;
     public float fireDistance = 0f;
     public float walkAroundDistance = 0f;
     private bool IsRotate = false;
@@ -40,8 +40,8 @@ public class EnemyB : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        directionFromPlayer = player.position - transform.position;
-        if (directionFromPlayer.magnitude < fireDistance && directionFromPlayer.magnitude > walkAroundDistance)
+        directionToPlayer = player.position - transform.position;
+        if (directionToPlayer.magnitude < fireDistance && directionToPlayer.magnitude > walkAroundDistance)
         {
             transform.Translate(0, speed * Time.deltaTime, 0);
             // Coroutines started by name must be stopped by the same string; renaming Rotate or
@@ -51,10 +51,10 @@ public class EnemyB : MonoBehaviour
 
             // The sign is the z of the cross product of up and the direction, so the turn goes
             // toward the player.
-            int rotateDir = transform.up.x * directionFromPlayer.y - transform.up.y * directionFromPlayer.x > 0 ? 1 : -1;
+            int rotateDir = transform.up.x * directionToPlayer.y - transform.up.y * directionToPlayer.x > 0 ? 1 : -1;
             // Turns by the full angle each frame, so the enemy snaps toward the player rather than
             // easing round.
-            transform.Rotate(0, 0, rotateDir * Vector3.Angle(directionFromPlayer, transform.up));
+            transform.Rotate(0, 0, rotateDir * Vector3.Angle(directionToPlayer, transform.up));
 
             // A draining enemy stays frozen and does not fire again.
             if (!IsFire && !IsDeLife)
@@ -64,7 +64,7 @@ public class EnemyB : MonoBehaviour
             }
 
         }
-        else if (directionFromPlayer.magnitude > fireDistance)
+        else if (directionToPlayer.magnitude > fireDistance)
         {
             transform.Translate(0, speed * Time.deltaTime, 0);
             StopCoroutine("Fire");

@@ -67,7 +67,6 @@ public class BombA : MonoBehaviour
     {
         while (NeedChange == true)
         {
-
             transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
             transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);

@@ -59,7 +59,6 @@ public class BombA2 : MonoBehaviour
         // attaches, until splitChild starts it again.
         while (NeedChange == true)
         {
-
             transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
             transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);

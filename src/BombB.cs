@@ -65,7 +65,6 @@ public class BombB : MonoBehaviour
     {
         while (NeedChange == true)
         {
-
             transform.Translate(Vector3.up * moveStep * TurnA, Space.Self);
             transform.Translate(Vector3.right * moveStep * TurnB, Space.Self);
             yield return new WaitForSeconds(0.00001f);
